@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public partial class JsGetCsVar : MonoBehaviour
+{
+    public override void Start()
+    {
+        globalMgr = GameObject.Find("GameObjectGlobalMgr");
+        // Components are looked up by type name string, giving null when absent.
+        globalMgrScript = globalMgr.GetComponent("GlobalMgr");
+        ScriptCharacterMotor = this.gameObject.GetComponent("CharacterMotor");
+    }
+    
+    public override void Update()
+    {
+        // ToBool treats a missing motor as false, so the block is skipped.
+        if(RuntimeServices.ToBool(ScriptCharacterMotor)) //if null ,would not exec
+        {
+        }
+    }
+
+    public override void Main()
+    {
+    }
+}
