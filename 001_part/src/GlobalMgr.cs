@@ -17,6 +17,7 @@ public class GlobalMgr : MonoBehaviour
     public enum EnumGameState
     {
         EnumGameState_Stop_AD_TIME,
+        EnumGameState_Start_Wait_Next_Game = EnumGameState_Stop_AD_TIME,
         EnumGameState_Stop_CanStart,
         EnumGameState_Start_VS_AI,
         EnumGameState_Start_LAN,
@@ -1508,11 +1509,13 @@ public class GlobalMgr : MonoBehaviour
             {
                 return;
             }
+            // MissionStop clears the mission state, so it runs first and Finished stays for the
+            // "Mission Complete" tip.
+            MissionStop();
             m_EnumMissionState=EnumMissionState.EnumMissionState_Finished;
             m_EnumMissionSubState = EnumMissionSubState.EnumMissionSubState_None;
             // Stored so the completed tutorial survives restarts.
             PlayerPrefs.SetInt("MissionFinished", 1);
-            MissionStop();
         }
     }
 

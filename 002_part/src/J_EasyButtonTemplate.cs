@@ -9,7 +9,7 @@ using UnityEngine;
 public class J_EasyButtonTemplate : MonoBehaviour
 {
     
-    public override void Main()
+    public void Main()
     {
     }
 }

@@ -5,7 +5,11 @@ using UnityEngine;
 [Serializable]
 public partial class JsGetCsVar : MonoBehaviour
 {
-    public override void Start()
+    public GameObject globalMgr;
+    public Component globalMgrScript;
+    public Component ScriptCharacterMotor;
+
+    public void Start()
     {
         globalMgr = GameObject.Find("GameObjectGlobalMgr");
         // Components are looked up by type name string, giving null when absent.
@@ -13,7 +17,7 @@ public partial class JsGetCsVar : MonoBehaviour
         ScriptCharacterMotor = this.gameObject.GetComponent("CharacterMotor");
     }
     
-    public override void Update()
+    public void Update()
     {
         // ToBool treats a missing motor as false, so the block is skipped.
         if(RuntimeServices.ToBool(ScriptCharacterMotor)) //if null ,would not exec
@@ -21,7 +25,7 @@ public partial class JsGetCsVar : MonoBehaviour
         }
     }
 
-    public override void Main()
+    public void Main()
     {
     }
 }

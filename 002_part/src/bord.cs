@@ -5,8 +5,10 @@ using UnityEngine;
 [Serializable]
 public partial class bord : MonoBehaviour
 {
+    public Camera cam;
+    public int type;
     
-    public override void Start()
+    public void Start()
     {
         cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
         // Type 1 pins to bottom-left, type 2 to bottom-right, 8 units from camera; other values
@@ -21,7 +23,7 @@ public partial class bord : MonoBehaviour
         }
     }
 
-    public override void Main()
+    public void Main()
     {
     }
 }
