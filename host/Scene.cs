@@ -135,6 +135,7 @@ public static class Scene
 
         var robot = Make(name, position);
         robot.AddComponent<Rigidbody>();
+        robot.AddComponent<BoxCollider>();
         robot.AddComponent<AudioSource>();
         Make("Camera", new Vector3(0, 2.5f, 0), robot).AddComponent<Camera>();
         var body = Make("Body", Vector3.zero, robot);
