@@ -70,6 +70,13 @@ public abstract class Play : IDisposable
     }
 
     protected string Printed => output.ToString();
+    /// <summary>What one host command prints.</summary>
+    protected string Capture(string line)
+    {
+        int from = output.GetStringBuilder().Length;
+        Do(line);
+        return output.ToString().Substring(from);
+    }
     protected static GameObject Find(string name) => Engine.Objects.First(o => o.name == name);
     protected static Vector3 Pos(string name) => Find(name).transform.position;
     protected static Vector3 Velocity(string name) => Find(name).GetComponent<Rigidbody>().velocity;
