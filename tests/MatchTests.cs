@@ -79,7 +79,7 @@ public class MatchTests : Play
         Assert.Equal(State.EnumGameState_Start_Wait_Next_Game, Global.m_GameState);
         Assert.Contains("[ad] interstitial shown", Printed);
         Assert.True(long.Parse(PlayerPrefs.GetString("nextGameStartTime")) > DateTime.Now.ToFileTimeUtc());
-        Assert.Matches(new Regex("^WIN Footballers Are  Having a Rest \\^_\\^ 0$"), GUI.drawn.Last().text);
+        Assert.Matches(new Regex("^WIN Footballers Are Having a Rest \\^_\\^ 0$"), GUI.drawn.Last().text);
         Do("click Menu");
         Assert.False(Shown("Match\n"));
         Do("sleep 1", "frames 1");

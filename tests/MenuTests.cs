@@ -36,7 +36,7 @@ public class MenuTests : Play
         Assert.Equal(State.EnumGameState_Start_Wait_Next_Game, Global.m_GameState);
         Assert.Equal(0, PlayerPrefs.GetInt("LastNormalQuit", 1));
         Do("frames 1");
-        Assert.Contains("PLAY EVEN Footballers Are  Having a Rest ^_^ 2", Screen);
+        Assert.Contains("PLAY EVEN Footballers Are Having a Rest ^_^ 2", Screen);
         Do("click Menu");
         Assert.StartsWith("Footballers Are Watching", GUI.drawn.FindLast(d => d.kind == "box").text);
         Do("click Match");

@@ -85,5 +85,7 @@ public abstract class Play : IDisposable
     protected static RayCastTest Player => Find("Player1").GetComponent<RayCastTest>();
     protected static bool Shown(string text) => GUI.drawn.Exists(d => d.text == GUI.Plain(text));
     protected static string Screen => string.Join("\n", GUI.drawn.Select(d => d.text));
+    /// <summary>Within the one frame's fall that follows a move.</summary>
+    protected static void Close(Vector3 expected, Vector3 actual) => Assert.InRange(Vector3.Distance(expected, actual), 0, 0.05f);
     protected static void Near(float expected, float actual, float within = 0.01f) => Assert.InRange(actual, expected - within, expected + within);
 }

@@ -2,6 +2,7 @@
 // Unity engine is not rebuilt here. Each frame keeps what was drawn, in order, so the host can
 // print the screen; a click or slider value the host sets is answered on the next frame.
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -48,7 +49,7 @@ namespace UnityEngine
         public static void Slide(int n, float value) => slides[n] = value;
 
         /// <summary>Text on one line, trimmed, as the host prints and matches it.</summary>
-        public static string Plain(string text) => (text ?? "").Replace("\r", "").Replace('\n', ' ').Trim();
+        public static string Plain(string text) => Regex.Replace(text ?? "", @"\s+", " ").Trim();
 
         internal static void Clear() { drawn = new List<Drawn>(); drawing = new List<Drawn>(); clickText = null; clickPoint = null; slides.Clear(); clickTaken = false; }
         internal static void Begin() { drawing = new List<Drawn>(); sliderCount = 0; origin = Vector2.zero; clickTaken = false; }
