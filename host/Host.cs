@@ -23,7 +23,10 @@ public static class Host
             switch (w[0])
             {
                 case "frames": Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
-                case "key": Input.held.RemoveWhere(k => k == Enum.Parse<KeyCode>(w[1], true)); if (Down(w[2])) Input.held.Add(Enum.Parse<KeyCode>(w[1], true)); break;
+                case "key":
+                    var key = Enum.Parse<KeyCode>(w[1], true);
+                    if (Down(w[2])) Input.held.Add(key); else Input.held.Remove(key);
+                    break;
                 case "button":
                     if (!Object<EasyButton>(w[1]).Touch(Down(w[2]))) Console.WriteLine(w[1] + " takes no touch now (off or hidden)");
                     break;
@@ -36,7 +39,7 @@ public static class Host
                     Frames(1);
                     break;
                 case "slide": GUI.Slide(int.Parse(w[1]), Num(w[2])); Frames(1); break;
-                case "trigger": Engine.Send(Find(w[1]), w[3] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", Find(w[2]).GetComponent<Collider>()); break;
+                case "trigger": Engine.Send(Find(w[1]), w[3] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", Object<Collider>(w[2])); break;
                 case "collide": Engine.Send(Find(w[1]), "OnCollisionEnter", new Collision { gameObject = Find(w[2]) }); break;
                 case "put": Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Num(w[4])); break;
                 case "where": Where(Find(w[1])); break;

@@ -101,7 +101,7 @@ namespace UnityEngine
             {
                 // As in Unity, a script's exception is logged and the frame goes on.
                 Errors.Add(e.InnerException);
-                Console.WriteLine("[exception] " + mb.GetType().Name + "." + method + ": " + e.InnerException);
+                Console.WriteLine("[exception] " + mb.GetType().Name + "." + method + ": " + e.InnerException.Message);
             }
         }
 

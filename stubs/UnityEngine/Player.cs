@@ -95,13 +95,11 @@ namespace UnityEngine
     {
         public float volume = 1;
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine($"[sound] {name}: {(clip ? clip.name : "no clip")} at volume {volume:0.##}");
         }
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     /// <summary>Kept in a file, one key and value a line, so progress survives a restart.</summary>
