@@ -28,9 +28,9 @@ public static class Host
                     if (Down(w[2])) Input.held.Add(key); else Input.held.Remove(key);
                     break;
                 case "button":
-                    if (!Object<EasyButton>(w[1]).Touch(Down(w[2]))) Console.WriteLine(w[1] + " takes no touch now (off or hidden)");
+                    if (!ComponentOf<EasyButton>(w[1]).Touch(Down(w[2]))) Console.WriteLine(w[1] + " takes no touch now (off or hidden)");
                     break;
-                case "stick": Object<EasyJoystick>(w[1]).axis = new Vector2(Num(w[2]), Num(w[3])); break;
+                case "stick": ComponentOf<EasyJoystick>(w[1]).axis = new Vector2(Num(w[2]), Num(w[3])); break;
                 case "click":
                     if (w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)) GUI.ClickAt(x, Num(w[2]));
                     else GUI.ClickText(string.Join(" ", w.Skip(1)));
@@ -39,7 +39,7 @@ public static class Host
                     Frames(1);
                     break;
                 case "slide": GUI.Slide(int.Parse(w[1]), Num(w[2])); Frames(1); break;
-                case "trigger": Engine.Send(Find(w[1]), w[3] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", Object<Collider>(w[2])); break;
+                case "trigger": Engine.Send(Find(w[1]), w[3] == "exit" ? "OnTriggerExit" : "OnTriggerEnter", ComponentOf<Collider>(w[2])); break;
                 case "collide": Engine.Send(Find(w[1]), "OnCollisionEnter", new Collision { gameObject = Find(w[2]) }); break;
                 case "put": Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Num(w[4])); break;
                 case "where": Where(Find(w[1])); break;
@@ -67,7 +67,7 @@ public static class Host
     static GameObject Find(string name) =>
         Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no object named " + name);
 
-    static T Object<T>(string name) where T : Component =>
+    static T ComponentOf<T>(string name) where T : Component =>
         Find(name).GetComponent<T>() ?? throw new ArgumentException(name + " has no " + typeof(T).Name);
 
     static void Where(GameObject go)

@@ -23,6 +23,8 @@ public abstract class Play : IDisposable
         PlayerPrefs.FilePath = Path.Combine(dir, "prefs.txt");
         FirebaseService.ConfigPath = Path.Combine(dir, "remote.txt");
         Console.SetOut(output);
+        // The HUD formats numbers in the current culture; the texts below are written with dots.
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 
     public void Dispose()
