@@ -56,16 +56,18 @@ namespace UnityEngine
             foreach (var d in doomed.ToArray())
                 if (d.Value <= Time.time) { doomed.Remove(d); Object.Destroy(d.Key); }
 
-            foreach (var mb in Behaviours())
+            // Behaviours added during this frame wait for the next one, as in Unity.
+            var behaviours = Behaviours();
+            foreach (var mb in behaviours)
                 if (!mb.started && Live(mb)) { mb.started = true; Call(mb, "Start"); }
-            foreach (var mb in Behaviours())
+            foreach (var mb in behaviours)
                 if (mb.started && Live(mb)) Call(mb, "Update");
             foreach (var r in routines.ToArray())
                 if (!Live(r.owner)) routines.Remove(r);
                 else if (r.frame < FrameCount && Time.time >= r.wakeAt) { routines.Remove(r); Resume(r); }
 
             GUI.Begin();
-            foreach (var mb in Behaviours())
+            foreach (var mb in behaviours)
                 if (mb.started && Live(mb)) Call(mb, "OnGUI");
             GUI.End();
         }
@@ -73,7 +75,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours()
         {
             var list = new List<MonoBehaviour>();
-            foreach (var o in objects.ToArray())
+            foreach (var o in objects)
                 foreach (var c in o.components)
                     if (c is MonoBehaviour mb) list.Add(mb);
             return list;
