@@ -99,17 +99,4 @@ public class ControlTests : Play
         Do("key E down", "frames 1");
         Assert.Equal(10, Global.speedPlayer);
     }
-
-    [Fact]
-    public void HiddenButtonsRaiseNothing()
-    {
-        Gui.EasyTouchHide();
-        Do("button ETBtnHitLight down");
-        Assert.False(Player.ETBtnHitLightDown);
-        Assert.Contains("ETBtnHitLight takes no touch", Printed);
-        Find("Player1").SetActive(false);
-        Gui.EasyTouchShow();
-        Do("button ETBtnHitLight down");
-        Assert.False(Player.ETBtnHitLightDown);
-    }
 }

@@ -81,7 +81,9 @@ public class MatchTests : Play
         Assert.True(long.Parse(PlayerPrefs.GetString("nextGameStartTime")) > DateTime.Now.ToFileTimeUtc());
         Assert.Matches(new Regex("^WIN Footballers Are Having a Rest \\^_\\^ 0$"), GUI.drawn.Last().text);
         Do("click Menu");
-        Assert.False(Shown("Match\n"));
+        Assert.StartsWith("Footballers Are Watching", GUI.drawn.FindLast(d => d.kind == "box").text);
+        Do("click Match");
+        Assert.False(GUI.clickTaken);
         Do("sleep 1", "frames 1");
         Assert.Equal(State.EnumGameState_Stop_CanStart, Global.m_GameState);
         Assert.Equal(Win.EnumShowWinState_Menu, Gui.m_showWinState);

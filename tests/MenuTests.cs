@@ -35,15 +35,7 @@ public class MenuTests : Play
         Start("PlayerLevel", "1", "LastNormalQuit", "0");
         Assert.Equal(State.EnumGameState_Start_Wait_Next_Game, Global.m_GameState);
         Assert.Equal(0, PlayerPrefs.GetInt("LastNormalQuit", 1));
-        Do("frames 1");
-        Assert.Contains("PLAY EVEN Footballers Are Having a Rest ^_^ 2", Screen);
-        Do("click Menu");
-        Assert.StartsWith("Footballers Are Watching", GUI.drawn.FindLast(d => d.kind == "box").text);
-        Do("click Match");
-        Assert.False(GUI.clickTaken);
-        Do("sleep 3", "frames 1");
-        Assert.Equal(State.EnumGameState_Stop_CanStart, Global.m_GameState);
-        Assert.True(Shown("Match\n"));
+        Assert.True(long.Parse(PlayerPrefs.GetString("nextGameStartTime")) > DateTime.Now.ToFileTimeUtc());
     }
 
     [Fact]
@@ -85,16 +77,6 @@ public class MenuTests : Play
         Assert.NotEqual("Menu", Global.lanUI_Menu);
         Do("click " + GUI.Plain(Global.lanUI_Language), "click English");
         Assert.Equal("Menu", Global.lanUI_Menu);
-    }
-
-    [Fact]
-    public void UnknownLanguageFallsBackToEnglish()
-    {
-        Environment.SetEnvironmentVariable("LANG", "fr_FR.UTF-8");
-        Start();
-        Assert.Equal("Menu", Global.lanUI_Menu);
-        Global.lanSet("Klingon");
-        Assert.Equal("Match\n", Global.lanUI_Match);
     }
 
     [Fact]

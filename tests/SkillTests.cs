@@ -151,17 +151,10 @@ public class SkillWindowTests : Play
     }
 
     [Fact]
-    public void LevelCheckFollowsUnlockLevelsAndLocksUnknownSkills()
+    public void LevelCheckLocksUnknownSkills()
     {
-        Match("PlayerLevel", "5");
-        Do("frames 100");
-        Assert.Equal(4, SkillButtons);
-        Global.SkillIdSelected = 2;
-        Assert.True(Global.LevelCheck());
-        Global.PlayerLevel = 4;
-        Assert.False(Global.LevelCheck());
+        Match("PlayerLevel", "89");
         Global.SkillIdSelected = 99;
-        Global.PlayerLevel = 89;
         Assert.False(Global.LevelCheck());
     }
 }

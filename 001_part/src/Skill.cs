@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The component on GameObjectSkillMgr that RayCastTest and AiPerson fetch; it holds nothing yet.
+/// The component on GameObjectSkillMgr that RayCastTest and AiPerson fetch; the skills themselves are worked in RayCastTest.
 /// </summary>
 public class Skill : MonoBehaviour {
 }

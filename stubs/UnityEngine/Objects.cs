@@ -151,7 +151,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
