@@ -46,14 +46,14 @@ public class MatchTests : Play
     [Fact]
     public void GoalPastExpMaxRaisesTheLevelWithBothSounds()
     {
-        Turn("PlayerExp", "10");
+        Turn("PlayerLevel", "23", "PlayerExp", "10");
         Do("trigger CubeGoalA Ball enter");
-        Assert.Equal((2, 0), (Global.PlayerLevel, Global.PlayerExp));
-        Assert.Equal((2, 0), (PlayerPrefs.GetInt("PlayerLevel"), PlayerPrefs.GetInt("PlayerExp")));
+        Assert.Equal((24, 0, 15), (Global.PlayerLevel, Global.PlayerExp, Global.ExpMax));
+        Assert.Equal((24, 0), (PlayerPrefs.GetInt("PlayerLevel"), PlayerPrefs.GetInt("PlayerExp")));
         Assert.Contains("[sound] GameObjectSoundMgr: LevelUp at volume 0.8", Printed);
         Assert.Contains("[sound] Player1: PlayerLevelUp at volume 0.8", Printed);
-        Global.AddPlayerExp(10);
-        Assert.Equal(2, Global.PlayerLevel);
+        Global.AddPlayerExp(15);
+        Assert.Equal(24, Global.PlayerLevel);
     }
 
     [Fact]
@@ -65,8 +65,7 @@ public class MatchTests : Play
         Assert.Equal((0, 0), (Global.CntHitIn, Global.PlayerExp));
         Assert.Empty(Global.aryBallInBlock);
         Do("trigger CubeGoalA Ball enter");
-        Assert.Equal(1, Global.CntHitInMax);
-        Assert.Equal(5, PlayerPrefs.GetInt("CntHitInMax"));
+        Assert.Equal((5, 5), (Global.CntHitInMax, PlayerPrefs.GetInt("CntHitInMax")));
     }
 
     [Fact]

@@ -101,6 +101,8 @@ public class MenuTests : Play
         Assert.True(Shown("Achievement : Goal Max : 4"));
         Assert.True(Shown("Achievement : Goal ALL : 25"));
         Assert.True(Shown("Title : Pele!"));
+        Do("click Return", "click Language", "click 中文(简体)", "click 信息");
+        Assert.True(Shown(Global.lanUI_Title + Global.lanTitle_3));
     }
 
     [Fact]

@@ -26,6 +26,10 @@ public class PracticeTests : Play
         Do("trigger CubeGoalA Ball enter");
         Assert.Equal(State.EnumGameState_Stop_CanStart, Global.m_GameState);
         Assert.Equal(GUIMgr.showWinState.EnumShowWinState_Menu, Gui.m_showWinState);
+        Do("click Practice", "click Free", "trigger CubeGoalA Ball enter");
+        Assert.Equal((State.EnumGameState_Start_PRACTICE_FREE, 1), (Global.m_GameState, Global.m_GoalScriptA.CntBeHitIn));
+        Do("click Menu", "click Practice", "click Mission");
+        Assert.Equal(0, Global.m_GoalScriptA.CntBeHitIn);
     }
 
     [Fact]

@@ -38,13 +38,14 @@ public class RobotTests : Play
     public void KeeperGoesToItsSavePositionJumpsForAHighBallAndClearsALowOne()
     {
         Do("put Ball 5 6 40", "trigger BlockBRight Ball enter", "frames 2");
-        Assert.Equal(new Vector3(5, 0, 38), Find("RobotA3").GetComponent<Interaction_Foo>().destPos);
+        Assert.Equal(new Vector3(5, 0, 42), Find("RobotA3").GetComponent<Interaction_Foo>().destPos);
         Do("frames 60");
         Assert.Equal(new Vector3(0, 10, 0), Velocity("RobotA3"));
         Do("put Ball 5 2 40", "frames 3");
         Assert.InRange(Velocity("Ball").magnitude, 39, 80);
+        Assert.True(Velocity("Ball").z < 0);
         Do("put Ball -5 2 -40", "trigger BlockALeft Ball enter", "frames 2");
-        Assert.Equal(new Vector3(-5, 0, -38), Find("RobotB3").GetComponent<Interaction_Foo>().destPos);
+        Assert.Equal(new Vector3(-5, 0, -42), Find("RobotB3").GetComponent<Interaction_Foo>().destPos);
     }
 
     [Fact]

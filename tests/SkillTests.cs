@@ -77,7 +77,7 @@ public class SkillTests : Play
     }
 
     [Fact]
-    public void WallAndCageStandFifteenAheadAndOnlyTheCageGoesAfterTenSeconds()
+    public void WallAndCageStandFifteenAheadAndGoAfterTheirShowTimes()
     {
         var ahead = Pos("Player1") + Find("Player1").transform.forward * 15;
         Cast(3, "0 2 0");
@@ -88,6 +88,8 @@ public class SkillTests : Play
         Do("frames 301");
         Assert.False(Exists("Cage(Clone)"));
         Assert.True(Exists("SmartWall(Clone)"));
+        Do("frames 3150");
+        Assert.False(Exists("SmartWall(Clone)"));
     }
 
     [Fact]

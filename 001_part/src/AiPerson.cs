@@ -438,12 +438,12 @@ public class AiPerson : MonoBehaviour
 	void GetSavePos()
 	{
 		int diraftery = 2;
-		// The save spot is 2 units from the ball along z. It is +z for CubeGoalA and -z for any
-		// other goal.
+		// The save spot is 2 units from the ball along z, toward the keeper's own goal: -z for
+		// CubeGoalA and +z for any other goal.
 		if (m_goalMine.name == "CubeGoalA") {
-			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z + diraftery);
-		} else {
 			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z - diraftery);
+		} else {
+			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z + diraftery);
 		}
 	}
 	void AnimatePlay()

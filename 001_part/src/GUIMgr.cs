@@ -259,8 +259,8 @@ public class GUIMgr : MonoBehaviour {
 		if(!globalMgrScript.turnStart)
 		{
 			GetTitle();
-			// GetTitle both updates strTitle and returns it, so the info window can read strTitle
-			// later.
+			// GetTitle both updates strTitle and returns it. The info window works the title out
+			// again when drawn, in the language of the moment.
 			GUI.Box(rectInfo,globalMgrScript.lanUI_Box_Wait + GetTitle() + "\n" + globalMgrScript.FirebaseRemote_Tips1);
 		}
 
@@ -782,7 +782,7 @@ public class GUIMgr : MonoBehaviour {
 
 		GUILayout.Box(globalMgrScript.lanUI_Achievement_Max + globalMgrScript.CntHitInMax);
 		GUILayout.Box(globalMgrScript.lanUI_Achievement_All + globalMgrScript.CntHitIn);
-		GUILayout.Box(globalMgrScript.lanUI_Title + strTitle);
+		GUILayout.Box(globalMgrScript.lanUI_Title + GetTitle());
 
 		if(GUILayout.Button(new GUIContent(globalMgrScript.lanUI_Return,Resources.Load( "Wrong" ) as Texture)))
 		{
@@ -854,13 +854,15 @@ public class GUIMgr : MonoBehaviour {
 		
 		GUILayout.Box(globalMgrScript.lanUI_Practice);
 		GUILayout.Box(globalMgrScript.lanUI_Practice_Tips);
-		// Free practice resets the game end time and changes state. The mission states are left
-		// untouched.
+		// Free practice resets the game end time, clears both goal counts and changes state. The
+		// mission states are left untouched.
 		if(GUILayout.Button(new GUIContent(globalMgrScript.lanUI_Practice_Free, Resources.Load(strResFingerNow) as Texture)))
 		{
 			firebaseLog("lanUI_Practice_Free", "{\"Foo\":\"0\"}");
 			globalMgrScript.thisGameEndTime = Time.time + globalMgrScript.timeOneGame;
 			globalMgrScript.m_GameState = GlobalMgr.EnumGameState.EnumGameState_Start_PRACTICE_FREE;
+			m_GoalScriptA.CntBeHitIn = 0;
+			m_GoalScriptB.CntBeHitIn = 0;
 			CloseWin();
 		}
 		if(GUILayout.Button(globalMgrScript.lanUI_Practice_Mission))
@@ -870,6 +872,8 @@ public class GUIMgr : MonoBehaviour {
 			// Tips then start from a clean state, and the touch controls stay hidden in this mode.
 			globalMgrScript.thisGameEndTime = Time.time + globalMgrScript.timeOneGame;
 			globalMgrScript.m_GameState = GlobalMgr.EnumGameState.EnumGameState_Start_PRACTICE_MISSION;
+			m_GoalScriptA.CntBeHitIn = 0;
+			m_GoalScriptB.CntBeHitIn = 0;
 			CloseWin();
 			globalMgrScript.m_EnumMissionState = GlobalMgr.EnumMissionState.EnumMissionState_None;
 			globalMgrScript.m_EnumMissionSubState = GlobalMgr.EnumMissionSubState.EnumMissionSubState_None;

@@ -250,7 +250,7 @@ public class GlobalMgr : MonoBehaviour
         
         lanSkill0 = "Power of Draw\n" +
                     "Level Condition:0\n" +
-                    "Draw football to me.(Range:20m.)";
+                    "Draw football to me.(Range:30m.)";
         lanSkill1 = "Ground Transport\n" +
                     "Level Condition:0\n" +
                     "Transport to the position of football.(Range:30m.)";
@@ -925,15 +925,15 @@ public class GlobalMgr : MonoBehaviour
 
     }
     /// <summary>
-    /// The field always takes the new value, but the stored best is only overwritten by a higher
-    /// one, so the persisted value never decreases.
+    /// The field and the stored best are only overwritten by a higher value, so the best never
+    /// decreases.
     /// </summary>
     public void SetCntHitInMax(int v)
     {
-        CntHitInMax = v;
         int o = PlayerPrefs.GetInt("CntHitInMax", 0);
         if (v > o)
         {
+            CntHitInMax = v;
             PlayerPrefs.SetInt("CntHitInMax", v);
         }
     }
@@ -962,6 +962,7 @@ public class GlobalMgr : MonoBehaviour
         // Experience restarts at 0, and any amount above ExpMax is dropped, so a gain from 9 to 14
         // still leaves 0 after the level-up.
         PlayerLevel++;
+        ExpMax = dicLevel2ExpMax[PlayerLevel];
         PlayerExp = 0;
         PlayerPrefs.SetInt("PlayerExp", PlayerExp);
         PlayerPrefs.SetInt("PlayerLevel", PlayerLevel);

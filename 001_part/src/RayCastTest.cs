@@ -528,6 +528,8 @@ public class RayCastTest : MonoBehaviour
                         GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
                         GetComponent<AudioSource>().clip = m_AudioClipSkillDraw;
                         GetComponent<AudioSource>().Play();
+
+                        Destroy(insObjSkill3, Skill3_SHOW_Time);
                     }
                     else if (globalMgrScript.SkillIdConfirmed == 4 || globalMgrScript.SkillIdConfirmed == 5)
                     {
