@@ -18,7 +18,7 @@ public class RobotTests : Play
         Assert.InRange(Vector3.Distance(new Vector3(0, 1, 45), Pos("RobotA3")), 0, 1);
         Near(-1, Find("RobotA3").transform.forward.z, 0.05f);
         Assert.Equal(0, Find("RobotA3").GetComponentInChildren<Animator>().floats["speed"]);
-        Assert.False(Find("RobotB2").activeSelf);
+        Assert.InRange(Vector3.Distance(new Vector3(-10, 1, -10), Pos("RobotB2")), 0, 1);
     }
 
     [Fact]
@@ -27,7 +27,7 @@ public class RobotTests : Play
         Do("put Ball -15 2 0", "frames 30");
         float far = Vector3.Distance(Pos("RobotA1"), Pos("Ball"));
         Assert.InRange(far, 7, 100);
-        Do("trigger BlockMidLeft Ball enter", "frames 200");
+        Do("put RobotB2 20 1 -45", "trigger BlockMidLeft Ball enter", "frames 200");
         Assert.InRange(Vector3.Distance(Flat(Pos("RobotA1")), Flat(Pos("Ball"))), 0, 5);
         Assert.Equal(2, Find("RobotA1").GetComponentInChildren<Animator>().floats["speed"]);
         Assert.True(Velocity("Ball").z < -10);

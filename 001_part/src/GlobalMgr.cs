@@ -771,7 +771,7 @@ public class GlobalMgr : MonoBehaviour
             objRobotA3.SetActive(true);
 
             objRobotB1.SetActive(true);
-            objRobotB2.SetActive(false);
+            objRobotB2.SetActive(true);
             objRobotB3.SetActive(true);
         }
          // ToFileTimeUtc counts 100-nanosecond ticks, so intervalOneGame of 30000000 is 3 seconds
@@ -967,6 +967,10 @@ public class GlobalMgr : MonoBehaviour
         PlayerPrefs.SetInt("PlayerExp", PlayerExp);
         PlayerPrefs.SetInt("PlayerLevel", PlayerLevel);
         objSoundMgr.GetComponentInChildren<SoundMgr>().PlayerLevelUp();
+        if (dicLevel2SkillID.ContainsKey(PlayerLevel))
+        {
+            listSkill.Add(dicLevel2SkillID[PlayerLevel]);
+        }
         objPlayerA.GetComponentInChildren<RayCastTest>().LevelUp();
         try
         {
