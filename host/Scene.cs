@@ -105,7 +105,7 @@ public static class Scene
         walker.AddComponent<walk>();
     }
 
-    static AudioClip Clip(string name) => new AudioClip { name = name };
+    static AudioClip Clip(string name) => new AudioClip { name = name, length = 1 };
 
     static GameObject Make(string name, Vector3 position, GameObject parent = null)
     {

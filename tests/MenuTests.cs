@@ -45,7 +45,8 @@ public class MenuTests : Play
         Do("click Menu");
         Assert.Equal(Win.EnumShowWinState_None, Gui.m_showWinState);
         Do("click Menu", "click Local Area Network Battle (Now In Developing...)", "click Return");
-        Assert.Equal(Win.EnumShowWinState_Menu, Gui.m_showWinState);
+        Assert.Equal(Win.EnumShowWinState_None, Gui.m_showWinState);
+        Do("click Menu");
         foreach (var (button, window) in new[] { ("Tutorial", Win.EnumShowWinState_Tutorial), ("Practice", Win.EnumShowWinState_Practice),
             ("Language", Win.EnumShowWinState_Language), ("Setting", Win.EnumShowWinState_Setting), ("Infomation", Win.EnumShowWinState_Info) })
         {
@@ -113,7 +114,7 @@ public class MenuTests : Play
         Returning("CntHitIn", "10");
         Assert.Equal(Global.lanTitle_2, Gui.strTitle);
         Returning("CntHitIn", "2500");
-        Assert.Equal("~~~", Gui.strTitle);
+        Assert.Equal(Global.lanTitle_9, Gui.strTitle);
     }
 
     [Fact]

@@ -325,7 +325,8 @@ public class GUIMgr : MonoBehaviour {
 				firebaseLog("lanUI_Tutorial", "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_Tutorial;
 				// Returning right after changing the state skips the rest of the menu for this
-				// pass. EndScrollView is then not reached in this call.
+				// pass. The scroll view is closed first.
+				GUILayout.EndScrollView();
 				return;
 			}
 			// During a match against the AI the menu offers Continue. In every other state it
@@ -359,12 +360,14 @@ public class GUIMgr : MonoBehaviour {
 				if (GUILayout.Button (new GUIContent (globalMgrScript.lanUI_Practice, Resources.Load (strResFingerNow) as Texture))) {
 					firebaseLog ("lanUI_Practice", "{\"Foo\":\"0\"}");
 					m_showWinState = showWinState.EnumShowWinState_Practice;
+					GUILayout.EndScrollView ();
 					return;
 				}
 			}
 			if (GUILayout.Button (new GUIContent (globalMgrScript.lanUI_Language, Resources.Load (strResFingerNow) as Texture))) {
 				firebaseLog ("lanUI_Language", "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_Language;
+				GUILayout.EndScrollView ();
 				return;
 			}
 			if (GUILayout.Button (globalMgrScript.lanUI_LAN)) {
@@ -374,16 +377,18 @@ public class GUIMgr : MonoBehaviour {
 			if (GUILayout.Button (globalMgrScript.lanUI_Setting)) {
 				firebaseLog ("lanUI_Setting", "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_Setting;
+				GUILayout.EndScrollView ();
 				return;
 			}
 			if (GUILayout.Button (globalMgrScript.lanUI_Infomation)) {
 				firebaseLog ("lanUI_Infomation", "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_Info;
+				GUILayout.EndScrollView ();
 				return;
 			}
 			if (GUILayout.Button (new GUIContent (globalMgrScript.lanUI_Return, Resources.Load ("Wrong") as Texture))) {
 				firebaseLog ("lanUI_Return", "{\"Foo\":\"0\"}");
-				ShowMenu ();
+				CloseWin ();
 			}
 			if (GUILayout.Button (globalMgrScript.lanUI_Quit)) {
 				firebaseLog ("lanUI_Quit", "{\"Foo\":\"0\"}");
@@ -407,8 +412,7 @@ public class GUIMgr : MonoBehaviour {
 
 	/// <summary>
 	/// Maps the total hit count to a rank title. Thresholds are strict upper bounds, so 10 hits
-	/// gives title 2, not title 1. At 2500 or more no branch matches, and the previous strTitle is
-	/// kept.
+	/// gives title 2, not title 1. From 1500 on the title is the top one, title 9.
 	/// </summary>
 	string GetTitle()
 	{
@@ -428,7 +432,7 @@ public class GUIMgr : MonoBehaviour {
 			strTitle = globalMgrScript.lanTitle_7;
 		else if(globalMgrScript.CntHitIn < 1500)
 			strTitle = globalMgrScript.lanTitle_8;
-		else if(globalMgrScript.CntHitIn < 2500)
+		else
 			strTitle = globalMgrScript.lanTitle_9;
 		return strTitle;
 	}

@@ -330,9 +330,13 @@ public class RayCastTest : MonoBehaviour
             {
               
 
-                GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
-                GetComponent<AudioSource>().clip = m_AudioClipHitLight;
-                GetComponent<AudioSource>().Play();
+                // While the key is held, the clip is started again only once it has ended.
+                if (GetComponent<AudioSource>().clip != m_AudioClipHitLight || !GetComponent<AudioSource>().isPlaying)
+                {
+                    GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
+                    GetComponent<AudioSource>().clip = m_AudioClipHitLight;
+                    GetComponent<AudioSource>().Play();
+                }
 
                 int force = 300;
                 // Applied every frame the key or button is held, so 300 is a per-frame force
@@ -344,9 +348,12 @@ public class RayCastTest : MonoBehaviour
             {
              
 
-                GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
-                GetComponent<AudioSource>().clip = m_AudioClipHitHeavy;
-                GetComponent<AudioSource>().Play();
+                if (GetComponent<AudioSource>().clip != m_AudioClipHitHeavy || !GetComponent<AudioSource>().isPlaying)
+                {
+                    GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
+                    GetComponent<AudioSource>().clip = m_AudioClipHitHeavy;
+                    GetComponent<AudioSource>().Play();
+                }
 
                 int force = 1200;
                 m_ball.GetComponent<Rigidbody>().AddForceAtPosition(hitDirection_Player2Ball.normalized * force, hitPoint_Player2Ball);
@@ -457,6 +464,7 @@ public class RayCastTest : MonoBehaviour
                         posSkillShowDrawAround.y = 1f;
 
                         insSkillShowDraw = (GameObject)Instantiate(prefabSkillShowDraw, posSkillShowDraw, Quaternion.identity);
+                        Destroy(insSkillShowDraw, DRAW_SHOW_Time);
 
                         GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
                         GetComponent<AudioSource>().clip = m_AudioClipSkillDraw;
@@ -489,6 +497,7 @@ public class RayCastTest : MonoBehaviour
                         posSkillShowSkill1Around.y = 1f;
 
                         insSkillShowSkill1 = (GameObject)Instantiate(prefabSkillShowSkill1, posSkillShowSkill1, Quaternion.identity);
+                        Destroy(insSkillShowSkill1, Skill1_SHOW_Time);
 
                         GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
                         GetComponent<AudioSource>().clip = m_AudioClipEye;
@@ -502,6 +511,7 @@ public class RayCastTest : MonoBehaviour
                         // The force follows the camera's forward, while the spawn point is the
                         // player's position.
                         insObjSkill2.GetComponent<Rigidbody>().AddForce(cameraForward * Skill2_Force_VALUE);
+                        Destroy(insObjSkill2, Skill2_SHOW_Time);
 
                         PlayerSkillUseTimeQ = Time.time;
 
@@ -573,6 +583,7 @@ public class RayCastTest : MonoBehaviour
                         posSkillShowSkill4Around.y = 1f;
 
                         insSkillShowSkill4 = (GameObject)Instantiate(prefabSkillShowSkill4, posSkillShowSkill4, Quaternion.identity);
+                        Destroy(insSkillShowSkill4, Skill4_SHOW_Time);
 
                         GetComponent<AudioSource>().volume = globalMgrScript.audioOtherVolume;
                         GetComponent<AudioSource>().clip = m_AudioClipEye;
@@ -627,7 +638,8 @@ public class RayCastTest : MonoBehaviour
 
 
         // The cleanup below follows the skill selected now, not the skill last used, and times out
-        // against PlayerSkillUseTimeQ.
+        // against PlayerSkillUseTimeQ. Each effect is also set to go after its show time when
+        // spawned, so one left by a change of skill does not stay.
         if (globalMgrScript.SkillIdConfirmed == 0)
         {
             if (isPlayer && PlayerSkillUseTimeQ > 0 && PlayerSkillUseTimeQ + DRAW_SHOW_Time < Time.time)
@@ -713,6 +725,7 @@ public class RayCastTest : MonoBehaviour
         insObjSkill6 = (GameObject)Instantiate(objSkill6, transform.position, this.m_camera.transform.rotation);
         Vector3 cameraForward = m_camera.transform.TransformDirection(Vector3.forward);
         insObjSkill6.GetComponent<Rigidbody>().AddForce(cameraForward * Skill6_Force_VALUE);
+        Destroy(insObjSkill6, Skill6_SHOW_Time);
 
         Skill6_BulletLastTime = Time.time;
 

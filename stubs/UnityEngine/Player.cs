@@ -89,17 +89,21 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => floats[name] = value;
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object { public float length; }
 
     public class AudioSource : Behaviour
     {
         public float volume = 1;
         public AudioClip clip;
+        float playingUntil;
+        /// <summary>True until the clip's length has passed since Play.</summary>
+        public bool isPlaying => Time.time < playingUntil;
         public void Play()
         {
+            playingUntil = Time.time + (clip ? clip.length : 0);
             Console.WriteLine($"[sound] {name}: {(clip ? clip.name : "no clip")} at volume {volume:0.##}");
         }
-        public void Stop() { }
+        public void Stop() => playingUntil = 0;
     }
 
     /// <summary>Kept in a file, one key and value a line, so progress survives a restart.</summary>
