@@ -152,7 +152,7 @@ public class AiPerson : MonoBehaviour
 			bestWaitingPos = myCtlZoneScript.bestWaitingPos;
 			// Any state left over from saving or chasing falls back to Waiting once the ball
 			// leaves the zone.
-			if((int)State<(int)EnumState.EnumStateWaitingMin||(int)State>(int)EnumState.EnumStateWaitingMax)
+			if(State<EnumState.EnumStateWaitingMin||State>EnumState.EnumStateWaitingMax)
 			{
 				State = EnumState.EnumStateWaiting;
 			}

@@ -831,7 +831,7 @@ public class RayCastTest : MonoBehaviour
     {
         // A party other than "A" or "B" leaves the position unchanged, but the player is still
         // turned toward the ball.
-        if ((int)PlayPos == (int)EnumPlayPos.EnumPlayPosQianFeng)
+        if (PlayPos == EnumPlayPos.EnumPlayPosQianFeng)
         {
             if (party == "A")
             {
