@@ -409,9 +409,7 @@ public class AiPerson : MonoBehaviour
 	
 	bool IsBallGotoMyGoal()
 	{
-		Vector3 v3_goal_mine_withoutY = new Vector3 (m_goalMine.transform.position.x, 0, m_goalMine.transform.position.z);
 		Vector3 v3_ball_withoutY = new Vector3 (m_ball.transform.position.x, 0, m_ball.transform.position.z);
-		Vector3 v3_self_withoutY = new Vector3 (this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
 		Vector3 v3_ball_velocity_withoutY = new Vector3 (m_ball.GetComponent<Rigidbody> ().velocity.x, 0, m_ball.GetComponent<Rigidbody> ().velocity.z);
 		Debug.DrawRay (v3_ball_withoutY, v3_ball_velocity_withoutY, Color.red);
 		RaycastHit hit;

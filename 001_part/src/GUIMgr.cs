@@ -651,8 +651,7 @@ public class GUIMgr : MonoBehaviour {
 
 		GUILayout.Box(globalMgrScript.lanUI_SelectSkill);
 
-		string skillSelectedInfo 			= string.Empty;
-	 	skillSelectedInfo					= globalMgrScript.dicSkillID2Info[globalMgrScript.SkillIdSelected];
+		string skillSelectedInfo 			= globalMgrScript.dicSkillID2Info[globalMgrScript.SkillIdSelected];
 		GUILayout.Box(skillSelectedInfo);
 
 		GUILayout.BeginHorizontal ();

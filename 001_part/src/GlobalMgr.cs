@@ -801,7 +801,6 @@ public class GlobalMgr : MonoBehaviour
        // at once.
        string nextGameStartTimeString=PlayerPrefs.GetString("nextGameStartTime","0");
         nextGameStartTime = Int64.Parse(nextGameStartTimeString);
-        long curTime2NextOK = curTimeLong - nextGameStartTime;
 
         // Only the ad-break state moves to CanStart. A running match or practice is never
         // interrupted by this check.

@@ -294,7 +294,6 @@ public class RayCastTest : MonoBehaviour
                 // This ray is longer (10 units) than the camera ray, so a ball up to 7 units away
                 // can still be reached from the lowered camera point.
                 bool isLooked = Physics.Raycast(cameraPosition2, forwardRunner2Ball, out outHit, distance_hit + 5f, (1 << 8));
-                bool isHitBall_Runner2Ball = false;
                 if (isLooked && outHit.collider.gameObject.tag == "ball")
                 {
                     hitPoint_Player2Ball = outHit.point;
