@@ -273,10 +273,10 @@ public class AiPerson : MonoBehaviour
 			{
 				// Within 7 units, the ball is struck at the raycast hit point. Farther away, it is
 				// pushed straight from this player toward the enemy goal.
-				int skatch = 0;
+				int hitType = 0;
 				if(Vector3.Distance(this.gameObject.transform.position,m_ball.transform.position) > distance_hit+2.0f)
 				{
-				    skatch = 1;
+				    hitType = 1;
 				}
 
 				if(!flagRandomY)
@@ -304,12 +304,12 @@ public class AiPerson : MonoBehaviour
 						force = 1000;
 					}
 				}
-				if(skatch == 0)
+				if(hitType == 0)
 				{
 					m_ball.GetComponent<Rigidbody>().AddForceAtPosition(RayCastTestScript.hitDirection_Player2Ball.normalized * force , RayCastTestScript.hitPoint_Player2Ball);
 					CntHitType0++;
 				} 
-				else if(skatch == 1)
+				else if(hitType == 1)
 				{
 					Vector3 v3 = Vector3.Normalize(m_goalEnermy.transform.position-this.transform.position);
 					m_ball.GetComponent<Rigidbody>().AddForce(v3 * force);
@@ -435,13 +435,13 @@ public class AiPerson : MonoBehaviour
 	
 	void GetSavePos()
 	{
-		int diraftery = 2;
+		int saveOffsetZ = 2;
 		// The save spot is 2 units from the ball along z, toward the keeper's own goal: -z for
 		// CubeGoalA and +z for any other goal.
 		if (m_goalMine.name == "CubeGoalA") {
-			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z - diraftery);
+			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z - saveOffsetZ);
 		} else {
-			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z + diraftery);
+			m_savePos = new Vector3(m_ball.transform.position.x,0,m_ball.transform.position.z + saveOffsetZ);
 		}
 	}
 	void AnimatePlay()

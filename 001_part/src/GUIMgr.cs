@@ -979,8 +979,8 @@ public class GUIMgr : MonoBehaviour {
 	{
 		// Whole seconds of game time pick the icon: odd seconds give finger64, even seconds the
 		// red one. The finger icons therefore alternate once per second.
-		int s = (int)Time.time;
-		if(s % 2 == 1)
+		int seconds = (int)Time.time;
+		if(seconds % 2 == 1)
 		{
 			strResFingerNow = "finger64";
 		}
@@ -991,13 +991,13 @@ public class GUIMgr : MonoBehaviour {
 	}
 
 
-	public void firebaseLog(string p1, string p2)
+	public void firebaseLog(string eventName, string paramsJson)
 	{
 		// Analytics errors are caught and only logged, so a failed event never stops the menu
 		// action that follows it.
 		try
 		{
-			google.service.game.FirebaseAnalytic.Instance().logEvent(p1, p2);
+			google.service.game.FirebaseAnalytic.Instance().logEvent(eventName, paramsJson);
 		}catch(System.Exception e)
 		{
 			Debug.Log(e);

@@ -694,9 +694,9 @@ public class GlobalMgr : MonoBehaviour
              // English, such as "Chinese" or "Arabic", which is the form lanSet compares against.
              AndroidJavaClass cls = new AndroidJavaClass("java/util/Locale");
              AndroidJavaObject locale = cls.CallStatic<AndroidJavaObject>("getDefault");
-             AndroidJavaObject local = cls.GetStatic<AndroidJavaObject>("US");
+             AndroidJavaObject localeUS = cls.GetStatic<AndroidJavaObject>("US");
             appLanguage = locale.Call<string>(
-                "getDisplayLanguage",local);
+                "getDisplayLanguage",localeUS);
 
         }
         else
@@ -929,8 +929,8 @@ public class GlobalMgr : MonoBehaviour
     /// </summary>
     public void SetCntHitInMax(int v)
     {
-        int o = PlayerPrefs.GetInt("CntHitInMax", 0);
-        if (v > o)
+        int savedMax = PlayerPrefs.GetInt("CntHitInMax", 0);
+        if (v > savedMax)
         {
             CntHitInMax = v;
             PlayerPrefs.SetInt("CntHitInMax", v);

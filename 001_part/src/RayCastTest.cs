@@ -166,11 +166,11 @@ public class RayCastTest : MonoBehaviour
 
         
         // Only direct children are searched. If several are named footpoint, the last one wins.
-        foreach (Transform T in transform)
+        foreach (Transform child in transform)
         {
-            if (T.gameObject.name == "footpoint")
+            if (child.gameObject.name == "footpoint")
             {
-                m_footpoint = T.gameObject;
+                m_footpoint = child.gameObject;
             }
 
         }
@@ -440,8 +440,8 @@ public class RayCastTest : MonoBehaviour
                     {
                         // Both points drop y, so the range check measures horizontal distance
                         // only, and the ball's height is ignored.
-                        Vector3 playerPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
-                        Vector3 ballPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
+                        Vector3 ballPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
+                        Vector3 playerPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
 
                         if (Vector3.Distance(ballPos, playerPos) < DRAW_DISTANCE_VALUE)
                         {
@@ -473,8 +473,8 @@ public class RayCastTest : MonoBehaviour
                     else if (globalMgrScript.SkillIdConfirmed == 1)
                     {
                         //1
-                        Vector3 playerPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
-                        Vector3 ballPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
+                        Vector3 ballPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
+                        Vector3 playerPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
 
                         if (Vector3.Distance(ballPos, playerPos) < Skill1_DISTANCE_VALUE)
                         {
@@ -543,8 +543,8 @@ public class RayCastTest : MonoBehaviour
                     else if (globalMgrScript.SkillIdConfirmed == 4 || globalMgrScript.SkillIdConfirmed == 5)
                     {
                         //4 or5
-                        Vector3 playerPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
-                        Vector3 ballPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
+                        Vector3 ballPos = new Vector3(m_ball.transform.position.x, 0, m_ball.transform.position.z);
+                        Vector3 playerPos = new Vector3(this.gameObject.transform.position.x, 0, this.gameObject.transform.position.z);
 
                         if ((globalMgrScript.SkillIdConfirmed == 4 && Vector3.Distance(ballPos, playerPos) < Skill4_DISTANCE_VALUE) ||
                                     (globalMgrScript.SkillIdConfirmed == 5 && Vector3.Distance(ballPos, playerPos) < Skill5_DISTANCE_VALUE)

@@ -14,10 +14,10 @@ public class walk : MonoBehaviour {
 		var vUp = Input.GetAxis ("Vertical");
 		anim.SetFloat ("speed", Mathf.Abs(vUp*2));
 		anim.SetFloat ("direction", vUp*2);
-		var ap = transform.position;
+		var pos = transform.position;
 		// Full input of 1 moves 0.02 units along z each frame.
-		ap.z += vUp *2 / 100;
-		transform.position = ap;
+		pos.z += vUp *2 / 100;
+		transform.position = pos;
 
 	}
 }
