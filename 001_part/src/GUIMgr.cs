@@ -484,7 +484,7 @@ public class GUIMgr : MonoBehaviour {
 	 	{
 	 		firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 			m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-			globalMgrScript.SkillIdSelected = 0;
+			globalMgrScript.SkillIdSelected = skillType;
 	 	}
 	 	
 	 	skillType 				= 1;
@@ -494,7 +494,7 @@ public class GUIMgr : MonoBehaviour {
 	 	{
 	 		firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 			m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-			globalMgrScript.SkillIdSelected = 1;
+			globalMgrScript.SkillIdSelected = skillType;
 	 	}
 	
 		if(globalMgrScript.PlayerLevel >= 0)
@@ -506,7 +506,7 @@ public class GUIMgr : MonoBehaviour {
 	 		{
 	 			firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-				globalMgrScript.SkillIdSelected = 2;
+				globalMgrScript.SkillIdSelected = skillType;
 	 		}
 	 	}
 
@@ -519,7 +519,7 @@ public class GUIMgr : MonoBehaviour {
 	 		{
 	 			firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-				globalMgrScript.SkillIdSelected = 3;
+				globalMgrScript.SkillIdSelected = skillType;
 	 		}
 	 	}
 	 	
@@ -532,7 +532,7 @@ public class GUIMgr : MonoBehaviour {
 	 		{
 	 			firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-				globalMgrScript.SkillIdSelected = 4;
+				globalMgrScript.SkillIdSelected = skillType;
 	 		}
 	 	}
 
@@ -545,7 +545,7 @@ public class GUIMgr : MonoBehaviour {
 	 		{
 	 			firebaseLog("Skill" + skillType, "{\"Foo\":\"0\"}");
 				m_showWinState = showWinState.EnumShowWinState_SkillConfirm;
-				globalMgrScript.SkillIdSelected = 5;
+				globalMgrScript.SkillIdSelected = skillType;
 	 		}
 	 	}
 

@@ -775,7 +775,7 @@ public class GlobalMgr : MonoBehaviour
             objRobotB3.SetActive(true);
         }
          // ToFileTimeUtc counts 100-nanosecond ticks, so intervalOneGame of 30000000 is 3 seconds
-         // and dividing by 10000000 turns ticks into seconds.
+         // and dividing by TimeSpan.TicksPerSecond turns ticks into seconds.
          long curTimeLong = System.DateTime.Now.ToFileTimeUtc();
         if (m_GameState == EnumGameState.EnumGameState_Start_VS_AI || m_GameState == EnumGameState.EnumGameState_Start_LAN || m_GameState == EnumGameState.EnumGameState_Start_PRACTICE_MISSION|| m_GameState == EnumGameState.EnumGameState_Start_PRACTICE_FREE)
         {
@@ -814,7 +814,7 @@ public class GlobalMgr : MonoBehaviour
         {
                 // Both operands are long, so the seconds are truncated: 25000000 ticks left gives
                 // 2, not 2.5.
-                nextGameStartLeftTime = (nextGameStartTime - curTimeLong) / 10000000;
+                nextGameStartLeftTime = (nextGameStartTime - curTimeLong) / TimeSpan.TicksPerSecond;
         }
         else
         {
