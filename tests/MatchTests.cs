@@ -75,7 +75,7 @@ public class MatchTests : Play
         Global.timeOneGame = 1;
         Global.intervalOneGame = 10000000;
         Do("click Match", "trigger CubeGoalA Ball enter", "frames 40");
-        Assert.Equal(State.EnumGameState_Start_Wait_Next_Game, Global.m_GameState);
+        Assert.Equal(State.EnumGameState_Stop_AD_TIME, Global.m_GameState);
         Assert.Contains("[ad] interstitial shown", Printed);
         Assert.True(long.Parse(PlayerPrefs.GetString("nextGameStartTime")) > DateTime.Now.ToFileTimeUtc());
         Assert.Matches(new Regex("^WIN Footballers Are Having a Rest \\^_\\^ 0$"), GUI.drawn.Last().text);

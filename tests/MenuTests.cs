@@ -33,7 +33,7 @@ public class MenuTests : Play
     public void SessionThatDidNotQuitImposesABreakThatRefusesMatches()
     {
         Start("PlayerLevel", "1", "LastNormalQuit", "0");
-        Assert.Equal(State.EnumGameState_Start_Wait_Next_Game, Global.m_GameState);
+        Assert.Equal(State.EnumGameState_Stop_AD_TIME, Global.m_GameState);
         Assert.Equal(0, PlayerPrefs.GetInt("LastNormalQuit", 1));
         Assert.True(long.Parse(PlayerPrefs.GetString("nextGameStartTime")) > DateTime.Now.ToFileTimeUtc());
     }

@@ -264,7 +264,7 @@ public class GUIMgr : MonoBehaviour {
 			GUI.Box(rectInfo,globalMgrScript.lanUI_Box_Wait + GetTitle() + "\n" + globalMgrScript.FirebaseRemote_Tips1);
 		}
 
-		if(globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Start_Wait_Next_Game)
+		if(globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Stop_AD_TIME)
 		{	
 			string strEvaluation = globalMgrScript.lanUI_Box_Result_EVEN;
 			// Equal counts keep the EVEN text. Only a strict difference gives WIN or LOST.
@@ -291,7 +291,7 @@ public class GUIMgr : MonoBehaviour {
 		if(m_showWinState == showWinState.EnumShowWinState_Menu)
 		{
 			globalMgrScript.MissionStop ();
-			if(globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Start_Wait_Next_Game)
+			if(globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Stop_AD_TIME)
 			{
 				rectWindow = GUI.Window(0, rectWindow, WindowFunction, string.Empty);
 			}
@@ -309,7 +309,7 @@ public class GUIMgr : MonoBehaviour {
 	/// </summary>
 	void WindowFunction(int windowID)
 	{
-		if( globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Start_Wait_Next_Game)
+		if( globalMgrScript.m_GameState == GlobalMgr.EnumGameState.EnumGameState_Stop_AD_TIME)
 		{
 			GUILayout.Box(globalMgrScript.lanUI_Box_Rest2+ string.Format("{0:F0}", globalMgrScript.nextGameStartLeftTime));
 		}
@@ -342,7 +342,7 @@ public class GUIMgr : MonoBehaviour {
 					// Starting a match resets the end time, clears both goal counts and starts a
 					// new turn. If a match is already running or pending, the click only closes
 					// the menu.
-					if (globalMgrScript.m_GameState != GlobalMgr.EnumGameState.EnumGameState_Start_Wait_Next_Game && 
+					if (globalMgrScript.m_GameState != GlobalMgr.EnumGameState.EnumGameState_Stop_AD_TIME && 
 						globalMgrScript.m_GameState != GlobalMgr.EnumGameState.EnumGameState_Start_VS_AI) {
 						globalMgrScript.m_GameState = GlobalMgr.EnumGameState.EnumGameState_Start_VS_AI;
 						// The end time is measured from Time.time. For example, a click at 12.0 s

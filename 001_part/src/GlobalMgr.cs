@@ -17,7 +17,6 @@ public class GlobalMgr : MonoBehaviour
     public enum EnumGameState
     {
         EnumGameState_Stop_AD_TIME,
-        EnumGameState_Start_Wait_Next_Game = EnumGameState_Stop_AD_TIME,
         EnumGameState_Stop_CanStart,
         EnumGameState_Start_VS_AI,
         EnumGameState_Start_LAN,
