@@ -45,20 +45,20 @@ public class KeyLook : MonoBehaviour
         if (this.axes == RotationAxes.MouseXAndY)
         {
             // Yaw has no clamp. At 150 a key held for 0.5 s turns 75 degrees.
-            float rotationX = base.transform.localEulerAngles.y + yawInput * this.sensitivityX;
+            float rotationX = transform.localEulerAngles.y + yawInput * this.sensitivityX;
             this.rotationY += pitchInput * this.sensitivityY;
             this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
-            base.transform.localEulerAngles = new Vector3(-this.rotationY, rotationX, 0f);
+            transform.localEulerAngles = new Vector3(-this.rotationY, rotationX, 0f);
         }
         else if (this.axes == RotationAxes.MouseX)
         {
-            base.transform.Rotate(0f, yawInput * this.sensitivityX, 0f);
+            transform.Rotate(0f, yawInput * this.sensitivityX, 0f);
         }
         else
         {
             this.rotationY += pitchInput * this.sensitivityY;
             this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
-            base.transform.localEulerAngles = new Vector3(-this.rotationY, base.transform.localEulerAngles.y, 0f);
+            transform.localEulerAngles = new Vector3(-this.rotationY, transform.localEulerAngles.y, 0f);
         }
     }
 
@@ -71,6 +71,6 @@ public class KeyLook : MonoBehaviour
         }
         // The camera is always replaced at start by the first one found on this object or its
         // children, even if one was assigned.
-        m_camera = base.gameObject.GetComponentInChildren<Camera>();
+        m_camera = gameObject.GetComponentInChildren<Camera>();
     }
 }
