@@ -709,7 +709,7 @@ public class GlobalMgr : MonoBehaviour
 
 
         // Until the remote config event arrives, FirebaseRemote_Tips1 stays empty.
-        FirebaseServiceReomteLoadConfig();
+        FirebaseServiceRemoteLoadConfig();
         try
         {
             FirebaseAnalytic.Instance().setUserProperty("level", PlayerLevel.ToString());
@@ -720,7 +720,7 @@ public class GlobalMgr : MonoBehaviour
         }
     }
 
-    private void FirebaseServiceReomteLoadConfig()
+    private void FirebaseServiceRemoteLoadConfig()
     {
         try
         {
